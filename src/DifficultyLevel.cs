@@ -1,0 +1,4 @@
+public enum DifficultyLevel
+{
+    Easy, Medium, Hard
+}

@@ -1,0 +1,4 @@
+public enum WeaponNames
+{
+    Pistol, Rifle, ShotGun, Sniper, Shield, Axe
+}
