@@ -45,7 +45,7 @@ public static class Host
         catch (Exception e)
         {
             if (e is TargetInvocationException) e = e.InnerException;
-            Console.WriteLine("error: " + e.Message);
+            Console.WriteLine("error: " + e);
         }
         if (SceneManager.GetActiveScene().name != scene) Console.WriteLine("-- scene " + SceneManager.GetActiveScene().name);
     }

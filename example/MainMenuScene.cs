@@ -40,17 +40,8 @@ public static partial class Scenes
         unlockAll.unlockAllLevelsDialog = make("UnlockAllLevelsDialog", canvas, false);
         button("CloseDialogButton", unlockAll.unlockAllLevelsDialog, () => unlockAll.showUnlockAllLevelsDialog(false));
 
-        InfiniteLevelsScroller scroller = make("LevelsScrollView", levels.levelsPanel).AddComponent<InfiniteLevelsScroller>();
-        scroller.nextButtons = new GameObject[0];
+        make("LevelsScrollView", levels.levelsPanel).AddComponent<InfiniteLevelsScroller>();
 
         levels.loadingImage = image("LoadingImage", canvas, false);
-    }
-
-    /// <summary>
-    /// Empty for now: the play button's script is not in the project; `scene` loads a battle.
-    /// </summary>
-    static void weaponSelection()
-    {
-        soundsManager();
     }
 }

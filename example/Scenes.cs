@@ -12,6 +12,12 @@ public static partial class Scenes
     {
         Engine.scenes[PrefsConstants.MAIN_MENU_SCENE_NAME] = mainMenu;
         Engine.scenes[PrefsConstants.WEAPON_SELECTION_SCENE_NAME] = weaponSelection;
+        Engine.scenes[PrefsConstants.GAME_COMPLETE_SCENE_NAME] = gameComplete;
+        for (int i = 0; i < battleScenes.Length; i++)
+        {
+            int mode = i;
+            Engine.scenes[battleScenes[mode]] = () => battle(mode);
+        }
     }
 
     static GameObject make(string name, GameObject parent = null, bool active = true)
