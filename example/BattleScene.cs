@@ -72,7 +72,7 @@ public static partial class Scenes
         GameObject player = character("Player", "Player", mode);
         game.player = player;
         player.AddComponent<Rider3rdPerson>();
-        RuntimeAnimatorController playerStates = new RuntimeAnimatorController();
+        RuntimeAnimatorController playerStates = new RuntimeAnimatorController { name = "PlayerStates" };
         playerStates.states["idle"] = new StateMachineBehaviour[0];
         playerStates.states["hit"] = new[] { new AnimalSoundPlayer { isPlayerAnimator = true, animalSoundType = ANIMAL_SOUND_TYPE.Damaged } };
         playerStates.states["death"] = new[] { new AnimalSoundPlayer { isPlayerAnimator = true, animalSoundType = ANIMAL_SOUND_TYPE.Death } };
@@ -167,16 +167,17 @@ public static partial class Scenes
         for (int i = 0; i < 4; i++)
         {
             GameObject character = i == 0 ? player : Scenes.character("Partner" + (i - 1), "PlayerFriends", mode);
+            character.transform.position = new Vector3(50 * i, 0, 0);
             switcher.Characters[i] = character.GetComponent<Actor>();
             GameObject portrait = image(character.name + "Portrait", canvas);
             group.characterImagesAnimator[i] = portrait.AddComponent<Animator>();
-            CharacterSelector selector = make("Select" + character.name, portrait).AddComponent<CharacterSelector>();
+            CharacterSelector selector = make(character.name + "Selector", portrait).AddComponent<CharacterSelector>();
             selector.Switcher = switcher;
             selector.Index = i;
-            selector.gameObject.AddComponent<Button>().onClick.AddListener(selector.Select);
+            GameObject selectionButton = button("Select" + character.name, canvas, selector.Select);
             if (i > 0)
             {
-                group.partnerObjects[i - 1] = new PartnerObjects { partnerObject = character, partnerSelectionButton = portrait };
+                group.partnerObjects[i - 1] = new PartnerObjects { partnerObject = character, partnerSelectionButton = selectionButton };
             }
         }
         switcher.Switched.AddListener(group.characterChanged);
@@ -296,7 +297,7 @@ public static partial class Scenes
     {
         GameObject a = make(name);
         a.AddComponent<Animal>().animalType = type;
-        RuntimeAnimatorController states = new RuntimeAnimatorController();
+        RuntimeAnimatorController states = new RuntimeAnimatorController { name = "AnimalStates" };
         states.states["idle"] = new StateMachineBehaviour[0];
         states.states["attack"] = new[] { new AnimalSoundPlayer { animalSoundType = ANIMAL_SOUND_TYPE.Attack } };
         states.states["hit"] = new[] { new AnimalSoundPlayer { animalSoundType = ANIMAL_SOUND_TYPE.Damaged } };

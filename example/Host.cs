@@ -45,7 +45,7 @@ public static class Host
         catch (Exception e)
         {
             if (e is TargetInvocationException) e = e.InnerException;
-            Console.WriteLine("error: " + e);
+            Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
         }
         if (SceneManager.GetActiveScene().name != scene) Console.WriteLine("-- scene " + SceneManager.GetActiveScene().name);
     }
@@ -112,6 +112,8 @@ public static class Host
     static object convert(string value, Type type)
     {
         if (type.IsEnum) return Enum.Parse(type, value);
+        if (type == typeof(GameObject)) return find(value);
+        if (type == typeof(Transform)) return find(value).transform;
         if (type == typeof(Vector2))
         {
             float[] xy = value.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
@@ -123,6 +125,7 @@ public static class Host
     static string format(object value)
     {
         if (value is UnityEngine.Object o) return o ? o.name : "null";
+        if (value is System.Collections.IDictionary d) return "{" + string.Join(", ", d.Keys.Cast<object>().Select(k => k + ": " + format(d[k]))) + "}";
         if (value is Array a) return "[" + string.Join(", ", a.Cast<object>().Select(format)) + "]";
         return value == null ? "null" : Convert.ToString(value, CultureInfo.InvariantCulture);
     }

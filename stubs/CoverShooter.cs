@@ -21,6 +21,7 @@ namespace CoverShooter
     {
         public GameObject RightItem;
         public WeaponNames weaponNames;
+        public override string ToString() { return RightItem ? RightItem.name : "none"; }
     }
 
     public class Gun : MonoBehaviour

@@ -95,7 +95,7 @@ namespace UnityEngine
             foreach (Component c in components())
                 if (c.live && c.started && !c.destroyed) send(c, "Update");
             foreach (Invocation i in invokes.ToArray())
-                if (i.time <= Time.timeAsDouble + 1e-9 && invokes.Remove(i) && !i.target.destroyed)
+                if (i.time <= Time.timeAsDouble + 1e-6 && invokes.Remove(i) && !i.target.destroyed)
                     i.target.GetType().GetMethod(i.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(i.target, null);
             foreach (Coroutine co in coroutines.ToArray())
             {
@@ -168,7 +168,7 @@ namespace UnityEngine
 
         internal bool due()
         {
-            return Engine.frameCount > frame && (realtime ? Time.unscaledTimeAsDouble : Time.timeAsDouble) + 1e-9 >= until;
+            return Engine.frameCount > frame && (realtime ? Time.unscaledTimeAsDouble : Time.timeAsDouble) + 1e-6 >= until;
         }
     }
 }
