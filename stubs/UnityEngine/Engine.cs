@@ -86,7 +86,6 @@ namespace UnityEngine
         public static void frame(float seconds)
         {
             frameCount++;
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.unscaledTimeAsDouble += seconds;
             Time.timeAsDouble += Time.deltaTime;
@@ -125,11 +124,8 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static double timeAsDouble { get; internal set; }
         public static double unscaledTimeAsDouble { get; internal set; }
-        public static float time { get { return (float)timeAsDouble; } }
-        public static float unscaledTime { get { return (float)unscaledTimeAsDouble; } }
     }
 
     public class YieldInstruction { }
