@@ -39,7 +39,7 @@ namespace UnityEngine
             {
                 if (c.destroyed) continue;
                 if (active && !c.awoken) { c.awoken = true; send(c, "Awake"); }
-                bool live = active && !c.destroyed && (!(c is Behaviour b) || b.enabled);
+                bool live = active && (!(c is Behaviour b) || b.enabled);
                 if (live != c.live) { c.live = live; send(c, live ? "OnEnable" : "OnDisable"); }
             }
             foreach (Transform child in g.transform.children.ToArray()) refresh(child.gameObject);
