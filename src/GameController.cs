@@ -261,6 +261,10 @@ public class GameController : MonoBehaviour {
 
 	}
 
+	public LevelInfo getSelectedLevelInfo() {
+		return selectedLevelInfo;
+	}
+
 	public Transform getPartnerTransform() {
 		return selectedLevelInfo.playerPartnerPosition;
 	}

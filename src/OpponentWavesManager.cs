@@ -20,8 +20,7 @@ public class OpponentWavesManager : MonoBehaviour
 
     public void generateWave(bool isEnemyWave)
     {
-        int selectedLevel = PlayerPrefs.GetInt(PrefsConstants.SELECTED_LEVEL, 0) % PlayerPrefs.GetInt(PrefsConstants.TOTAL_LEVELS_IN_SINGLE_SCREEN, 10);
-        GameDifficultyProperties properties = GameDifficultyManager.Instance.getDifficultyProperties(GameController.Instance.levelInfo[selectedLevel]);
+        GameDifficultyProperties properties = GameDifficultyManager.Instance.getDifficultyProperties(GameController.Instance.getSelectedLevelInfo());
         int count = isEnemyWave ? properties.enemiesCountInSingleChunk : properties.animalsCountInSingleChunk;
         for (int i = 0; i < count; i++)
         {

@@ -21,8 +21,7 @@ public class WeaponHandler : MonoBehaviour
 
     void Start()
     {
-        int selectedLevel = PlayerPrefs.GetInt(PrefsConstants.SELECTED_LEVEL, 0) % PlayerPrefs.GetInt(PrefsConstants.TOTAL_LEVELS_IN_SINGLE_SCREEN, 10);
-        grenadeCount = GameDifficultyManager.Instance.getDifficultyProperties(GameController.Instance.levelInfo[selectedLevel]).totalGrenades;
+        grenadeCount = GameDifficultyManager.Instance.getDifficultyProperties(GameController.Instance.getSelectedLevelInfo()).totalGrenades;
         grenadeCountText.text = grenadeCount.ToString();
     }
 
