@@ -55,7 +55,11 @@ namespace UnityEngine
                         f.SetValue(added, f.GetValue(c));
             }
             foreach (Transform child in source.transform.children)
-                Instantiate(child.gameObject).transform.SetParent(copy.transform);
+            {
+                GameObject childCopy = Instantiate(child.gameObject);
+                childCopy.name = child.name;
+                childCopy.transform.SetParent(copy.transform);
+            }
             copy.SetActive(source.activeSelf);
             return copy as T;
         }
