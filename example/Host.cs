@@ -26,6 +26,7 @@ public static class Host
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
         string scene = SceneManager.GetActiveScene().name;
+        GameObject first = Engine.objects.FirstOrDefault();
         try
         {
             switch (words[0])
@@ -36,7 +37,9 @@ public static class Host
                 case "key": Engine.pressKey(Enum.Parse<KeyCode>(words[1])); wait(frameTime); break;
                 case "axis": CrossPlatformInputManager.SetAxis(words[1], float.Parse(words[2], CultureInfo.InvariantCulture)); wait(frameTime); break;
                 case "wait": wait(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
-                case "scene": SceneManager.LoadScene(words[1]); wait(2 * frameTime); break;
+                case "set": set(find(words[1]), words[2], words[3]); break;
+                case "scene": SceneManager.LoadScene(words[1]); wait(frameTime); break;
+                case "pref": PlayerPrefs.SetInt(words[1], int.Parse(words[2], CultureInfo.InvariantCulture)); break;
                 case "show": if (words.Length > 1) showComponents(find(words[1])); else showScreen(); break;
                 case "prefs": foreach (var pref in PlayerPrefs.values) Console.WriteLine(pref.Key + " = " + pref.Value); break;
                 default: Console.WriteLine("unknown command: " + words[0]); break;
@@ -47,6 +50,8 @@ public static class Host
             if (e is TargetInvocationException) e = e.InnerException;
             Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
         }
+        // A loaded scene starts before the next input reaches it, as in Unity.
+        if (Engine.objects.FirstOrDefault() != first) wait(frameTime);
         if (SceneManager.GetActiveScene().name != scene) Console.WriteLine("-- scene " + SceneManager.GetActiveScene().name);
     }
 
@@ -107,6 +112,19 @@ public static class Host
             return;
         }
         throw new ArgumentException("no method " + methodName + " on " + target.name);
+    }
+
+    static void set(GameObject target, string memberName, string value)
+    {
+        foreach (Component c in target.GetComponents<Component>())
+        {
+            MemberInfo member = c.GetType().GetMember(memberName).FirstOrDefault(m => m is FieldInfo || m is PropertyInfo);
+            if (member is FieldInfo field) field.SetValue(c, convert(value, field.FieldType));
+            else if (member is PropertyInfo property) property.SetValue(c, convert(value, property.PropertyType));
+            else continue;
+            return;
+        }
+        throw new ArgumentException("no member " + memberName + " on " + target.name);
     }
 
     static object convert(string value, Type type)

@@ -132,7 +132,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void pauseMutesAndAlternatesAdsResumeRestoresAndRestartReloadsAtFullTime()
+    public void pauseMutesAndAlternatesAdsResumeRestoresAndRestartReloadsTheLevel()
     {
         Play.scene(PrefsConstants.SINGLE_BATTLE_SCENE_NAME);
         Play.input("tap ObjectiveOkButton");
@@ -155,7 +155,7 @@ public class BattleTests
         Play.input("tap RestartButton");
         Assert.Equal(PrefsConstants.SINGLE_BATTLE_SCENE_NAME, scene());
         Assert.False(Play.find("PauseScreen").activeSelf);
-        Assert.Equal(1, Time.timeScale);
+        Assert.True(Play.find("ObjectiveScreen").activeSelf);
         Assert.Equal(1, AudioListener.volume);
     }
 
