@@ -6,6 +6,11 @@ using UnityEngine.UI;
 /// </summary>
 public class CurrentCash : MonoBehaviour
 {
+    void Start()
+    {
+        GetComponent<Text>().text = PlayerPrefs.GetInt(PrefsConstants.TOTAL_CURRENCY, 0).ToString();
+    }
+
     public void addPurchasedGems(int amount)
     {
         int totalCurrency = PlayerPrefs.GetInt(PrefsConstants.TOTAL_CURRENCY, 0) + amount;

@@ -25,13 +25,16 @@ public class PurchaseTests
     [Fact]
     public void paidProductsAddCoinsSetTheirKeysAndShowThemOwned()
     {
-        Play.scene(PrefsConstants.WEAPON_SELECTION_SCENE_NAME);
+        Play.scene(PrefsConstants.MAIN_MENU_SCENE_NAME);
+        PlayerPrefs.SetInt(PrefsConstants.TOTAL_CURRENCY, 200);
+        Play.input("scene " + PrefsConstants.WEAPON_SELECTION_SCENE_NAME);
+        Assert.Equal("200", Play.get<Text>("CoinsText").text);
         CodelessIAPStoreListener.Instance.payForTests(true);
         try
         {
             foreach (string coins in new[] { "thousand", "three_thousand", "five_thousand", "seven_thousand", "ten_thousand" })
                 Play.input("tap Buy_com.shooting.gun." + coins + "_coins");
-            Assert.Equal("26000", Play.get<Text>("CoinsText").text);
+            Assert.Equal("26200", Play.get<Text>("CoinsText").text);
             string[,] keys = { { "rifle", PrefsConstants.HAS_WEAPON + "Rifle" }, { "partner_one", PrefsConstants.HAS_PARTNER + 2 },
                 { "all.weapons", PrefsConstants.HAS_WEAPON + "Shield" }, { "partner_all", PrefsConstants.HAS_PARTNER + 3 },
                 { "all.levels", PrefsConstants.UNLOCKED_LEVELS_COUNT + "_1" }, { "remove_ads", "removeAds" } };
@@ -56,7 +59,7 @@ public class PurchaseTests
     {
         Play.scene(PrefsConstants.WEAPON_SELECTION_SCENE_NAME);
         Assert.Contains("Purchase failed: com.shooting.gun.rifle was not paid", said(() => Play.input("tap Buy_com.shooting.gun.thousand_coins", "tap Buy_com.shooting.gun.rifle")));
-        Assert.Equal("", Play.get<Text>("CoinsText").text);
+        Assert.Equal("0", Play.get<Text>("CoinsText").text);
         Assert.Equal(0, PlayerPrefs.GetInt(PrefsConstants.HAS_WEAPON + "Rifle"));
         Assert.False(owned("Rifle"));
     }
