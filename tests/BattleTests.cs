@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using CoverShooter;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -23,16 +21,6 @@ public class BattleTests
     static string scene()
     {
         return SceneManager.GetActiveScene().name;
-    }
-
-    static string output(string line)
-    {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try { Play.input(line); }
-        finally { Console.SetOut(console); }
-        return log.ToString();
     }
 
     [Fact]
@@ -137,7 +125,7 @@ public class BattleTests
         Play.scene(PrefsConstants.SINGLE_BATTLE_SCENE_NAME);
         Play.input("tap ObjectiveOkButton");
         bool home = AdNetwork._is_AlternateAd_counter_home;
-        string first = output("tap PauseButton");
+        string first = Play.said(() => Play.input("tap PauseButton"));
         Assert.Equal(0.001f, Time.timeScale);
         Assert.Equal(0, AudioListener.volume);
         Assert.True(Play.find("PauseScreen").activeSelf);
@@ -146,7 +134,7 @@ public class BattleTests
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(1, AudioListener.volume);
         Assert.False(Play.find("PauseScreen").activeSelf);
-        string second = output("tap PauseButton");
+        string second = Play.said(() => Play.input("tap PauseButton"));
         Assert.Equal(home, AdNetwork._is_AlternateAd_counter_home);
         Assert.Equal(home, first.Contains("Game_Over_Pause_Ads"));
         Assert.Equal(!home, first.Contains("showAdMobInterstitial"));

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -77,12 +76,7 @@ public class HelpTests
         Assert.Equal(DifficultyLevel.Hard, difficulty.getDifficultyProperties(DifficultyLevel.Hard).difficultyLevel);
         Assert.Equal(DifficultyLevel.Medium, difficulty.getDifficultyProperties(GameController.Instance.levelInfo[4]).difficultyLevel);
         difficulty.gameDifficultyProperties = difficulty.gameDifficultyProperties.Take(1).ToArray();
-        StringWriter log = new StringWriter();
-        TextWriter console = System.Console.Out;
-        System.Console.SetOut(log);
-        try { Assert.Null(difficulty.getDifficultyProperties(DifficultyLevel.Hard)); }
-        finally { System.Console.SetOut(console); }
-        Assert.Contains("No Difficulty found!!", log.ToString());
+        Assert.Contains("No Difficulty found!!", Play.said(() => Assert.Null(difficulty.getDifficultyProperties(DifficultyLevel.Hard))));
         Assert.Equal(DifficultyLevel.Medium, difficulty.currentProperties.difficultyLevel);
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -20,6 +22,17 @@ public static class Play
     public static void input(params string[] lines)
     {
         foreach (string line in lines) Host.execute(line);
+    }
+
+    /// <summary>What the action prints.</summary>
+    public static string said(Action action)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try { action(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
     }
 
     public static GameObject find(string name)

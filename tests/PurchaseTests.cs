@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -7,16 +5,6 @@ using Xunit;
 
 public class PurchaseTests
 {
-    static string said(Action action)
-    {
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try { action(); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
-    }
-
     static bool owned(string item)
     {
         return !Play.find(item + "BuyButton").activeSelf && Play.find(item + "Purchased").activeSelf;
@@ -42,14 +30,14 @@ public class PurchaseTests
             for (int i = 0; i < keys.GetLength(0); i++)
             {
                 Assert.Equal(0, PlayerPrefs.GetInt(keys[i, 1]));
-                log += said(() => Play.input("tap Buy_com.shooting.gun." + keys[i, 0]));
+                log += Play.said(() => Play.input("tap Buy_com.shooting.gun." + keys[i, 0]));
                 Assert.NotEqual(0, PlayerPrefs.GetInt(keys[i, 1]));
             }
             Assert.Contains("AdNetwork: hideAdmob", log);
             Assert.Equal(1000, PlayerPrefs.GetInt(PrefsConstants.UNLOCKED_LEVELS_COUNT + "_0"));
             Assert.All(new[] { "Rifle", "ShotGun", "Sniper", "Shield", "Partner2", "Partner3" }, item => Assert.True(owned(item)));
             Assert.All(new[] { "all.weapons", "partner_all", "all.levels" }, id => Assert.False(Play.find("Buy_com.shooting.gun." + id).activeSelf));
-            Assert.Contains("Unrecognized productId \"gems\"", said(() => Play.get<PurchaseResults>("PurchaseResults").Fulfill(new Product { definition = new ProductDefinition { id = "gems" } })));
+            Assert.Contains("Unrecognized productId \"gems\"", Play.said(() => Play.get<PurchaseResults>("PurchaseResults").Fulfill(new Product { definition = new ProductDefinition { id = "gems" } })));
         }
         finally { CodelessIAPStoreListener.Instance.payForTests(false); }
     }
@@ -58,7 +46,7 @@ public class PurchaseTests
     public void unpaidPurchaseFulfilsNothingAndSaysItFailed()
     {
         Play.scene(PrefsConstants.WEAPON_SELECTION_SCENE_NAME);
-        Assert.Contains("Purchase failed: com.shooting.gun.rifle was not paid", said(() => Play.input("tap Buy_com.shooting.gun.thousand_coins", "tap Buy_com.shooting.gun.rifle")));
+        Assert.Contains("Purchase failed: com.shooting.gun.rifle was not paid", Play.said(() => Play.input("tap Buy_com.shooting.gun.thousand_coins", "tap Buy_com.shooting.gun.rifle")));
         Assert.Equal("0", Play.get<Text>("CoinsText").text);
         Assert.Equal(0, PlayerPrefs.GetInt(PrefsConstants.HAS_WEAPON + "Rifle"));
         Assert.False(owned("Rifle"));
@@ -73,12 +61,12 @@ public class PurchaseTests
         try
         {
             Application.platform = RuntimePlatform.Android;
-            Assert.Contains("Android is not a supported platform", said(() => Play.input("tap RestoreButton")));
+            Assert.Contains("Android is not a supported platform", Play.said(() => Play.input("tap RestoreButton")));
             foreach ((RuntimePlatform platform, AppStore appStore) in new[] { (RuntimePlatform.IPhonePlayer, store), (RuntimePlatform.Android, AppStore.SamsungApps), (RuntimePlatform.Android, AppStore.CloudMoolah) })
             {
                 Application.platform = platform;
                 StandardPurchasingModule.Instance().appStore = appStore;
-                Assert.Contains("Alert: Failed! Your purchase(s) were  not restored. [Ok]", said(() => Play.input("tap RestoreButton")));
+                Assert.Contains("Alert: Failed! Your purchase(s) were  not restored. [Ok]", Play.said(() => Play.input("tap RestoreButton")));
             }
         }
         finally

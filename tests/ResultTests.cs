@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -42,12 +40,7 @@ public class ResultTests
         Assert.False(Play.find("RateUsDialog").activeSelf);
         Play.input("tap RateNowButton");
         Assert.True(Play.find("RateUsDialog").activeSelf);
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try { Play.input("tap LikeItButton"); }
-        finally { Console.SetOut(console); }
-        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.shooting.gun", output.ToString());
+        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.shooting.gun", Play.said(() => Play.input("tap LikeItButton")));
         Assert.False(Play.find("RateUsDialog").activeSelf);
         Play.input("tap NextLevelButton");
         Assert.Equal(4, PlayerPrefs.GetInt(PrefsConstants.SELECTED_LEVEL));
