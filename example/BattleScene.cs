@@ -178,6 +178,7 @@ public static partial class Scenes
             if (i > 0)
             {
                 group.partnerObjects[i - 1] = new PartnerObjects { partnerObject = character, partnerSelectionButton = selectionButton };
+                character.GetComponent<CharacterMotor>().Weapon = character.GetComponent<CharacterInventory>().Weapons[0];
             }
         }
         switcher.Switched.AddListener(group.characterChanged);

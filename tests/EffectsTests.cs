@@ -53,8 +53,7 @@ public class EffectsTests
         inventory.Weapons = inventory.Weapons.Reverse().ToArray();
         Assert.Equal("No Weapon", details.getWeaponDetails());
         bar.Target = Play.find("Partner1");
-        Play.get<CharacterMotor>("Partner1").Weapon = inventory.Weapons[1];
-        Assert.Equal("Sniper", details.getWeaponDetails());
+        Assert.Equal("Pistol", details.getWeaponDetails());
         bar.Target = Play.find("Wolf");
         Assert.Equal("", details.getWeaponDetails());
         bar.Target = null;
