@@ -253,8 +253,8 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// A character with its controller, inputs, inventory (a direct-fire pistol, an aim-required sniper
-    /// with a scope and an axe), health and Actor.
+    /// A character with its controller, its input (top-down in the top-down battle), inventory (a
+    /// direct-fire pistol, an aim-required sniper with a scope and an axe), health and Actor.
     /// </summary>
     static GameObject character(string name, string tag, int mode)
     {
@@ -263,7 +263,7 @@ public static partial class Scenes
         c.AddComponent<CharacterMotor>();
         c.AddComponent<ThirdPersonController>();
         if (mode != 3) c.AddComponent<ThirdPersonInput>();
-        c.AddComponent<TopDownInput>().enabled = mode == 3;
+        else c.AddComponent<TopDownInput>();
         c.AddComponent<CharacterInventory>().Weapons = new[]
         {
             weapon(c, WeaponNames.Pistol, WeaponType.Pistol, true, false),

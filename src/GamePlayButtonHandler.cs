@@ -68,9 +68,8 @@ public class GamePlayButtonHandler : MonoBehaviour
         if(CameraSwitcher.Instance == null || (CameraSwitcher.Instance != null && 
             !CameraSwitcher.Instance.isTopView()))
         {
-            // Roll only shows when an axis is above 0.1, so pushing left or back (negative values)
-            // alone never reveals it.
-            shootingButtons.rollBtn.SetActive(horizontal > 0.1f || vertical > 0.1f );
+            // Roll shows while the joystick is pushed past 0.1 in any direction.
+            shootingButtons.rollBtn.SetActive(Mathf.Abs(horizontal) > 0.1f || Mathf.Abs(vertical) > 0.1f );
         }
     }
 
@@ -150,8 +149,8 @@ public class GamePlayButtonHandler : MonoBehaviour
             }
             else
             {
-                // Blades hide the normal fire button in the third-person view.
-                shootingButtons.fireBtn.SetActive(false);
+                // Blades attack with the normal fire button in the third-person view.
+                shootingButtons.fireBtn.SetActive(true);
             }
         }
         else if(!lastWeaponProperties.isDirectFireWihoutAim && !isAutoAimAllowed)
@@ -454,9 +453,10 @@ public class GamePlayButtonHandler : MonoBehaviour
 
     bool isTopDownView()
     {
-        // True only in group battles with the active character's TopDownInput enabled and the top
-        // camera on.
+        // True only in group battles with the active character's TopDownInput present and enabled
+        // and the top camera on.
         return GameController.Instance.IsGroupBattle &&
+            GroupBattleHandler.Instance.getActivePlayer().GetComponent<TopDownInput>() != null &&
             GroupBattleHandler.Instance.getActivePlayer().GetComponent<TopDownInput>().enabled &&
                 CameraSwitcher.Instance.isTopView();
     }

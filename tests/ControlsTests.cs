@@ -50,8 +50,9 @@ public class ControlsTests
         Play.input("tap AimButton", "tap ScopeButton");
         Assert.True(shown("ScopeButton") && player().ZoomInput && player().ScopeInput);
         Play.input("tap ChangeGunButton", "wait 1");
-        Assert.False(shown("AimButton") || shown("FireButton") || shown("JumpButton") || shown("ScopeButton"));
+        Assert.False(shown("AimButton") || shown("JumpButton") || shown("ScopeButton"));
         Assert.False(player().ZoomInput || player().IsCrouching);
+        Assert.True(shown("FireButton"));
     }
 
     [Fact]
@@ -68,16 +69,14 @@ public class ControlsTests
     }
 
     [Fact]
-    public void rollButtonShowsWhileTheJoystickPushesRightOrForwardAndRollsThatWay()
+    public void rollButtonShowsWhileTheJoystickIsPushedAndRollsThatWay()
     {
         Play.scene(PrefsConstants.SINGLE_BATTLE_SCENE_NAME);
-        Play.input("axis Horizontal -0.5", "axis Vertical 0.5");
-        bool shownForward = shown("RollButton");
-        Play.input("tap RollButton", "axis Vertical 0");
+        Play.input("axis Horizontal -0.5", "axis Vertical 0.5", "tap RollButton", "axis Vertical 0");
         bool shownLeft = shown("RollButton");
         Play.input("axis Horizontal 0");
-        Assert.True(shownForward);
-        Assert.False(shownLeft);
+        Assert.True(shownLeft);
+        Assert.False(shown("RollButton"));
         Assert.Equal(new Vector3(-0.5f, 0, 0.5f), Play.get<ThirdPersonInput>("Player").LastRoll);
     }
 

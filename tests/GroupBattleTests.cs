@@ -26,7 +26,9 @@ public class GroupBattleTests
         Assert.True(on("Partner1") && on("SelectPartner1"));
         Assert.False(on("Partner0") || on("SelectPartner0") || on("Partner2") || on("SelectPartner2"));
         Assert.Equal(Play.find("PartnerStart0").transform.position, Play.find("Partner1").transform.position);
-        Play.input("tap ChangeGunButton", "tap AimButton", "tap ScopeButton", "tap SelectPartner1", "tap ReloadButton");
+        Play.input("tap ChangeGunButton", "tap AimButton");
+        Assert.True(on("ScopeButton"));
+        Play.input("tap ScopeButton", "tap SelectPartner1", "tap ReloadButton");
         ThirdPersonController partner = Play.get<ThirdPersonController>("Partner1");
         Assert.Equal(new[] { 1, 0 }, new[] { partner.Reloads, Play.get<ThirdPersonController>("Player").Reloads });
         Assert.True(partner.ZoomInput);

@@ -46,6 +46,7 @@ namespace UnityEngine
     {
         public const float Infinity = float.PositiveInfinity;
         public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
+        public static float Abs(float value) { return Math.Abs(value); }
     }
 
     public static class Random
