@@ -111,7 +111,7 @@ public static partial class Scenes
         hint(b.changeGunBtn, TriggerTypes.ExtraOkButton, PriorityManager.HelpPanel, "help_change_weapon");
         hint(swipeHint, TriggerTypes.Drag, PriorityManager.Keyholderanimation, "help_grenade").helpObject.autoEnable = true;
         hint(moveHelp, TriggerTypes.BeginDrag, PriorityManager.Hints, "help_move");
-        hint(b.fireBtn, TriggerTypes.click, PriorityManager.ControlsHelp, "help_fire").helpObject.moreHelp = "Hold it down to keep firing.";
+        hint(b.fireBtn, TriggerTypes.click, PriorityManager.ControlsHelp, "help_fire").helpObject.moreHelp = "help_fire_hold";
 
         button("PauseButton", controls, game.pauseButtonPressed);
         game.pauseScreen = make("PauseScreen", canvas, false);

@@ -169,11 +169,11 @@ public class HelpManager : MonoBehaviour
 
             showHelpOnEnable.isHelpShownOnce = true;
 
-            // A non-empty moreHelp requeues the same hint once as a follow-up. moreHelp is cleared
-            // so the chain stops after one repeat.
+            // A non-empty moreHelp requeues the hint once as a follow-up showing moreHelp's localized
+            // text. moreHelp is cleared so the chain stops after one repeat.
             if ( showHelpOnEnable.helpObject.moreHelp != string.Empty )
             {
-                showHelpOnEnable.helpObject.helpDescription = showHelpOnEnable.helpObject.moreHelp;
+                showHelpOnEnable.helpObject.helpKey = showHelpOnEnable.helpObject.moreHelp;
                 showHelpOnEnable.helpObject.moreHelp = string.Empty;
                 addItemToHelpPriorityQueue(showHelpOnEnable.helpObject);
                 
@@ -272,7 +272,8 @@ public class HelpManager : MonoBehaviour
                     helpTextOkButton.gameObject.SetActive(false);
                 });
 
-                break;
+                // Only the OK button dismisses this hint, so the control gets no trigger entry.
+                return;
             default:
                 break;
         }

@@ -17,6 +17,8 @@ public class HelpTests
         Assert.Equal("Change your weapon here.", hint());
         Assert.Equal("HelpScreen", Play.find("ChangeGunButton").transform.parent.name);
         Assert.Equal("ScaleUpDown", Play.get<Animator>("ChangeGunButton").runtimeAnimatorController.name);
+        Play.input("tap ChangeGunButton", "wait 2.1");
+        Assert.Equal("Change your weapon here.", hint());
         Play.input("tap HelpOkButton", "wait 2.1");
         Assert.Equal("Controls", Play.find("ChangeGunButton").transform.parent.name);
         Assert.Null(Play.get<Animator>("ChangeGunButton"));
@@ -28,7 +30,7 @@ public class HelpTests
         Play.input("drag MoveHelpArea", "wait 4.1");
         Assert.Equal("Tap to fire.", hint());
         Play.input("tap FireButton", "wait 4.1");
-        Assert.Equal("Tap to fire.", hint());
+        Assert.Equal("Hold it down to keep firing.", hint());
         Assert.Equal(0, PlayerPrefs.GetInt(PrefsConstants.START_HELP_SHOWN_ONCE + "_FireButton"));
         Play.input("tap FireButton", "wait 2.6");
         Assert.Null(hint());
@@ -43,8 +45,8 @@ public class HelpTests
     public void aControlHiddenBeforeItsTurnLeavesTheQueueAndOneHiddenWhileShownIsForcedOn()
     {
         Play.scene(PrefsConstants.SINGLE_BATTLE_SCENE_NAME);
-        Play.input("call GamePlayButtonHandler changeWeapon", "call GamePlayButtonHandler changeWeapon", "tap ObjectiveOkButton", "wait 1.1");
-        Assert.False(Play.find("FireButton").activeSelf);
+        Play.find("FireButton").SetActive(false);
+        Play.input("tap ObjectiveOkButton", "wait 1.1");
         Play.find("ChangeGunButton").SetActive(false);
         Play.input("wait 0.1");
         Assert.True(Play.find("ChangeGunButton").activeSelf);
