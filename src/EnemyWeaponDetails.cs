@@ -29,7 +29,7 @@ public class EnemyWeaponDetails : MonoBehaviour {
  
     /// <summary>
     /// Returns an empty string when there is no target, or when a non-"PlayerFriends" target has no
-    /// CharacterInventory.
+    /// CharacterInventory or no weapon in it.
     /// </summary>
     public string getWeaponDetails() {
         if (enemyHealth.Target != null)
@@ -39,13 +39,15 @@ public class EnemyWeaponDetails : MonoBehaviour {
             {
                 CharacterMotor charMotor = target.GetComponent<CharacterMotor>();
                 WeaponDescription description = charMotor.ActiveWeapon;
-                // For "PlayerFriends" targets, the name is the Gun type of the right-hand item.
-                return charMotor.Weapon.RightItem.GetComponent<Gun>().Type.ToString();
+                // For "PlayerFriends" targets, the name is the Gun type of the right-hand item, and
+                // an unarmed friend or one holding no gun gives an empty string.
+                Gun gun = charMotor.Weapon.RightItem != null ? charMotor.Weapon.RightItem.GetComponent<Gun>() : null;
+                return gun != null ? gun.Type.ToString() : string.Empty;
             }
             else
             {
                 CharacterInventory charInventory = target.GetComponent<CharacterInventory>();
-                if (charInventory != null)
+                if (charInventory != null && charInventory.Weapons.Length > 0)
                 {
                     // Only the first inventory weapon is named.
                     return getWeaponName(charInventory.Weapons[0].weaponNames);
