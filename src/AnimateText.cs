@@ -29,7 +29,7 @@ public class AnimateText : MonoBehaviour {
 			alphaValue -= Time.deltaTime;
 			txt.color = new Color (txt.color.r, txt.color.g, txt.color.b, alphaValue);
 			// Deactivating runs OnDisable, which restores alpha and start position for reuse.
-			if (alphaValue < -0) {				
+			if (alphaValue < 0) {				
 				gameObject.SetActive(false);
 						}
 			}

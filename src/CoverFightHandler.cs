@@ -175,7 +175,7 @@ public class CoverFightHandler : MonoBehaviour {
     public int getCurrentCoverPercentage() {
         // Counts the current cover as reached: with 4 covers, index 0 gives 25 and index 3 gives
         // 100.
-        return (int)(((float)(currentPositionIndex + 1) / (float)(playerCovers.Length)) * 100f);
+        return (int)(((float)(currentPositionIndex + 1) / playerCovers.Length) * 100f);
     }
 
     public int getTotalCoverCount() {

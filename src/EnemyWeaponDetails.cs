@@ -38,7 +38,6 @@ public class EnemyWeaponDetails : MonoBehaviour {
             if (target.CompareTag("PlayerFriends"))
             {
                 CharacterMotor charMotor = target.GetComponent<CharacterMotor>();
-                WeaponDescription description = charMotor.ActiveWeapon;
                 // For "PlayerFriends" targets, the name is the Gun type of the right-hand item, and
                 // an unarmed friend or one holding no gun gives an empty string.
                 Gun gun = charMotor.Weapon.RightItem != null ? charMotor.Weapon.RightItem.GetComponent<Gun>() : null;

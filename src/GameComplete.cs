@@ -93,7 +93,6 @@ public class GameComplete : MonoBehaviour
     {
         SoundsManager.Instance.playButtonSound();
         selectedLevel = PlayerPrefs.GetInt(PrefsConstants.SELECTED_LEVEL, 0);
-        int totalLevels = PlayerPrefs.GetInt(PrefsConstants.TOTAL_LEVELS+"_"+selectedMode, 10);
         // No upper bound is applied here. The main menu loads with the next level selected.
         selectedLevel++;
         PlayerPrefs.SetInt(PrefsConstants.SELECTED_LEVEL, selectedLevel);       
@@ -104,7 +103,6 @@ public class GameComplete : MonoBehaviour
     {
         gameCompleteScreen.SetActive(true);
         int selectedLevel = PlayerPrefs.GetInt(PrefsConstants.SELECTED_LEVEL, 0);
-        int unlockedLevel = PlayerPrefs.GetInt(PrefsConstants.TOTAL_LEVELS+"_"+selectedMode, 0);
         int currentCurrency = PlayerPrefs.GetInt(PrefsConstants.TOTAL_CURRENCY, 0);
         // Coins are added on every completion, replays included.
         currentCurrency += totalCoinsOnLevelComplete;

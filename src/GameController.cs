@@ -84,7 +84,7 @@ public class GameController : MonoBehaviour {
 		selectedLevel = selectedLevel % totalLevelsInSingleScreen;
 		initLevel ();
 
-		isSoundOff = (PlayerPrefs.GetInt (PrefsConstants.IS_SOUND_ON, 1) == 0) ? true : false;
+		isSoundOff = PlayerPrefs.GetInt (PrefsConstants.IS_SOUND_ON, 1) == 0;
 
 		PlayerPrefs.SetInt (PrefsConstants.TOTAL_SCORE, 0);
 
@@ -229,7 +229,7 @@ public class GameController : MonoBehaviour {
 		pauseScreen.SetActive (true);
 		
 		// Game_Over_Ave & Advance_Home Ad switching by using toggle condition
-		if(AdNetwork._is_AlternateAd_counter_home == true)
+		if(AdNetwork._is_AlternateAd_counter_home)
 		{
 			AdNetwork.Game_Over_Pause_Ads();
 			

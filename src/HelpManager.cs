@@ -59,7 +59,7 @@ public class HelpManager : MonoBehaviour
 
     public void removeItemFromHelpPriorityQueue(HelpObject helpObject)
     {
-        int removedCount = priorityList.RemoveAll(x => x.helpObject == helpObject);
+        priorityList.RemoveAll(x => x.helpObject == helpObject);
     }
 
     public void showHelpOfPriorityQueueItem()
@@ -232,11 +232,11 @@ public class HelpManager : MonoBehaviour
         {
             // For BeginDrag the trigger goes on the first child, so the control must have at least
             // one child.
-            eventTrigger = go.transform.GetChild(0).gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            eventTrigger = go.transform.GetChild(0).gameObject.AddComponent<EventTrigger>();
         }
         else
         {
-            eventTrigger = go.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            eventTrigger = go.AddComponent<EventTrigger>();
         }
 
         EventTrigger.Entry entry = new EventTrigger.Entry();
@@ -283,8 +283,7 @@ public class HelpManager : MonoBehaviour
 
     RuntimeAnimatorController loadAnimator()
     {
-        RuntimeAnimatorController ac = Resources.Load("ScaleUpDown") as RuntimeAnimatorController;
-        return ac;
+        return Resources.Load("ScaleUpDown") as RuntimeAnimatorController;
     }
 
     void Update()
