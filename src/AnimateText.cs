@@ -10,13 +10,13 @@ public class AnimateText : MonoBehaviour {
 	public float moveSpeed = 100;
 	public float alphaValue = 1f;
 	private Text txt;
-	private float old_AplhaValue;
+	private float old_AlphaValue;
 	private Vector3 old_Position;
 
 	// Use this for initialization
 	void Start () {
 		txt = GetComponent<Text> ();
-		old_AplhaValue = alphaValue;
+		old_AlphaValue = alphaValue;
 		old_Position = transform.position;
 	}
 	
@@ -36,7 +36,7 @@ public class AnimateText : MonoBehaviour {
 	}
 
 	void OnDisable(){
-		alphaValue = old_AplhaValue;
+		alphaValue = old_AlphaValue;
 		transform.position = old_Position;	
 		}
 }

@@ -134,8 +134,8 @@ public class GameController : MonoBehaviour {
 	public void levelFailed (LevelFailedDetails levelFailedDetails) {
 
 		// Lifetime failure count for statistics, one increment per call.
-		int currentPlayedLevel = PlayerPrefs.GetInt (PrefsConstants.STATS_LEVEL_FAILED_COUNT, 0);
-		PlayerPrefs.SetInt (PrefsConstants.STATS_LEVEL_FAILED_COUNT, ++currentPlayedLevel);
+		int levelFailedCount = PlayerPrefs.GetInt (PrefsConstants.STATS_LEVEL_FAILED_COUNT, 0);
+		PlayerPrefs.SetInt (PrefsConstants.STATS_LEVEL_FAILED_COUNT, ++levelFailedCount);
 
 		if(levelFailedDetails == LevelFailedDetails.PlayerDied) {
 			levelFailedDescription.text = LocalizationManager.instance.GetLocalizedValue ("level_failed_description");
@@ -165,8 +165,8 @@ public class GameController : MonoBehaviour {
 	//Level completed!!
 	public void levelCompleted () {
 
-		int currentPlayedLevel = PlayerPrefs.GetInt (PrefsConstants.STATS_LEVEL_COMPLETED_COUNT, 0);
-		PlayerPrefs.SetInt (PrefsConstants.STATS_LEVEL_COMPLETED_COUNT, ++currentPlayedLevel);
+		int levelCompletedCount = PlayerPrefs.GetInt (PrefsConstants.STATS_LEVEL_COMPLETED_COUNT, 0);
+		PlayerPrefs.SetInt (PrefsConstants.STATS_LEVEL_COMPLETED_COUNT, ++levelCompletedCount);
 
 		int selectedLevel = PlayerPrefs.GetInt (PrefsConstants.SELECTED_LEVEL);
 		// The best level is stored per mode, since the mode index is appended to the key.

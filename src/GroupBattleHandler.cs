@@ -64,7 +64,7 @@ public class GroupBattleHandler : MonoBehaviour
     {
         float minDist = Mathf.Infinity;
         float dist;
-        Transform animal = null;
+        Transform nearestAlly = null;
 
         for (int i = 0; i < characterSwitcher.Characters.Length; i++)
         {
@@ -81,10 +81,10 @@ public class GroupBattleHandler : MonoBehaviour
             if (dist < minDist)
             {
                 minDist = dist;
-                animal = characterSwitcher.Characters[i].transform;
+                nearestAlly = characterSwitcher.Characters[i].transform;
             }
         }
-        return animal;
+        return nearestAlly;
     }
 
     /// <summary>
